@@ -1,0 +1,55 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Relogio : MonoBehaviour
+{
+    [NonSerialized]
+    public static float startTime;
+
+    public float timeRemaining;
+
+    public Relogio()
+    {
+    }
+
+    public void Countdown()
+    {
+        // startTime is an absolute game time, so with startTime 5 the display reaches zero five
+        // seconds after load.
+        this.timeRemaining = startTime - Time.time;
+        this.ShowTime();
+        if (this.timeRemaining < 0f)
+        {
+            this.timeRemaining = 0f;
+            this.TimeIsUp();
+            Debug.Log(("time remaning = " + this.timeRemaining));
+        }
+    }
+
+    public void ShowTime()
+    {
+        string text;
+        // E.g. 125.4 s gives "2:05"; D2 pads the seconds to two digits.
+        int num = (int)(this.timeRemaining / 60f);
+        int num2 = (int)(this.timeRemaining % 60f);
+        text = num + ":" + num2.ToString("D2");
+        base.guiText.text = text;
+    }
+
+    public void Start()
+    {
+        startTime = 5f;
+        base.guiText.material.color = Color.black;
+    }
+
+    public void TimeIsUp()
+    {
+        Debug.Log("Time Is Up!!!");
+    }
+
+    public void Update()
+    {
+        this.Countdown();
+    }
+}
