@@ -107,7 +107,7 @@ public class Tests
     }
 
     [Fact]
-    public void ClockShowsTimeLeftInBlackAndLogsTimeIsUp()
+    public void ClockShowsTimeLeftInBlack()
     {
         var clock = new GameObject("clock");
         var text = clock.AddComponent<GUIText>();
@@ -118,9 +118,18 @@ public class Tests
         Relogio.startTime = Time.time + 125.4f;
         Engine.Frame(0);
         Assert.Equal("2:05", text.text);
+    }
+
+    [Fact]
+    public void ClockStaysAtZeroAndLogsOnceTimeIsUp()
+    {
+        var clock = new GameObject("clock");
+        clock.AddComponent<GUIText>();
+        clock.AddComponent<Relogio>();
         var log = new StringWriter();
         Console.SetOut(log);
-        Engine.Frame(126);
+        Engine.Frame(7);
+        Assert.Equal("0:00", clock.guiText.text);
         Assert.Contains("Time Is Up!!!", log.ToString());
     }
 }

@@ -18,13 +18,13 @@ public class Relogio : MonoBehaviour
         // startTime is an absolute game time, so with startTime 5 the display reaches zero five
         // seconds after load.
         this.timeRemaining = startTime - Time.time;
-        this.ShowTime();
         if (this.timeRemaining < 0f)
         {
             this.timeRemaining = 0f;
             this.TimeIsUp();
             Debug.Log(("time remaning = " + this.timeRemaining));
         }
+        this.ShowTime();
     }
 
     public void ShowTime()
