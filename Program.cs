@@ -11,7 +11,8 @@ bool quit = false;
 Application.quitting += () => quit = true;
 
 var player = new GameObject("player");
-player.AddComponent<MovePlayer>().animMovimentation = player.AddComponent<Animator>();
+var animator = player.AddComponent<Animator>();
+player.AddComponent<MovePlayer>().animMovimentation = animator;
 var camera = new GameObject("camera");
 camera.transform.position = new Vector3(0, 2, 0);
 camera.transform.rotation = Quaternion.Euler(30, 0, 0);
@@ -24,7 +25,7 @@ laser.LaserTarget = new GameObject("target").transform;
 var clock = new GameObject("clock");
 clock.AddComponent<GUIText>();
 clock.AddComponent<Relogio>();
-new GameObject("regressivo").AddComponent<GUIText>();
+var countdownText = new GameObject("regressivo").AddComponent<GUIText>();
 var countdown = new GameObject("countdown").AddComponent<Regressivo>();
 countdown.quantTempo = 10;
 countdown.explosao = new GameObject("explosao");
@@ -42,9 +43,9 @@ while (!quit && (line = Console.ReadLine()) != null)
         else Engine.axes[pair[0]] = float.Parse(pair[1]);
     }
     Engine.Frame(dt);
-    Console.WriteLine($"t={Time.time:F2} player={player.transform.position} IsWalk={player.GetComponent<Animator>().GetBool("IsWalk")}"
+    Console.WriteLine($"t={Time.time:F2} player={player.transform.position} IsWalk={animator.GetBool("IsWalk")}"
         + $" cameraY={camera.transform.position.y:F2} target={laser.LaserTarget.position} clock={clock.guiText.text}"
-        + $" countdown={GameObject.Find("regressivo").guiText.text} explosions={Engine.objects.Count(o => o.name == "explosao(Clone)")}"
+        + $" countdown={countdownText.text} explosions={Engine.objects.Count(o => o.name == "explosao(Clone)")}"
         + $" sleepTimeout={Screen.sleepTimeout}");
 }
 if (quit) Console.WriteLine("Application.Quit called: quitting");
