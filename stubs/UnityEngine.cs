@@ -137,7 +137,6 @@ public static class Input
 {
     public static float GetAxis(string axisName) => Engine.axes.GetValueOrDefault(axisName);
     public static bool GetButton(string buttonName) => Engine.held.Contains(buttonName);
-    public static bool GetButtonDown(string buttonName) => GetButton(buttonName) && !Engine.heldBefore.Contains(buttonName);
     public static bool GetKey(KeyCode key) => GetButton(key.ToString());
 }
 
@@ -228,7 +227,6 @@ public static class Engine
     public static readonly List<GameObject> objects = new();
     public static readonly Dictionary<string, float> axes = new();
     public static readonly HashSet<string> held = new();
-    internal static readonly HashSet<string> heldBefore = new();
 
     // Time advances; every script gets Start once before its first Update, then Update and OnGUI.
     public static void Frame(float deltaTime)
@@ -243,13 +241,11 @@ public static class Engine
         }
         foreach (var script in scripts) script.Send("Update");
         foreach (var script in scripts) script.Send("OnGUI");
-        heldBefore.Clear();
-        heldBefore.UnionWith(held);
     }
 
     public static void Reset()
     {
-        objects.Clear(); axes.Clear(); held.Clear(); heldBefore.Clear();
+        objects.Clear(); axes.Clear(); held.Clear();
         Time.time = 0;
         Application.platform = RuntimePlatform.LinuxPlayer;
         Screen.sleepTimeout = -2;

@@ -101,7 +101,8 @@ public class Tests
         Assert.Equal("time: 9", text.text);
         Engine.Frame(9);
         Assert.Equal("time: 0", text.text);
-        Assert.NotNull(GameObject.Find("boom(Clone)"));
+        Engine.Frame(0.5f);
+        Assert.Single(Engine.objects, o => o.name == "boom(Clone)");
         Engine.Frame(1);
         Assert.Equal("time: 0", text.text);
     }
@@ -131,5 +132,8 @@ public class Tests
         Engine.Frame(7);
         Assert.Equal("0:00", clock.guiText.text);
         Assert.Contains("Time Is Up!!!", log.ToString());
+        log.GetStringBuilder().Clear();
+        Engine.Frame(1);
+        Assert.Empty(log.ToString());
     }
 }

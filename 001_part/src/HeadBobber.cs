@@ -65,7 +65,7 @@ public class HeadBobber : MonoBehaviour
         if (this.waveslice != 0f)
         {
             this.translateChange = this.waveslice * this.bobbingAmount;
-            if (Input.GetButtonDown("Run"))
+            if (Input.GetButton("Run"))
                 this.totalAxes = Mathf.Abs(this.horizontal) + Mathf.Abs(this.vertical * this.runSpeed);
             else
                 this.totalAxes = Mathf.Abs(this.horizontal) + Mathf.Abs(this.vertical);

@@ -12,6 +12,8 @@ public class Regressivo : MonoBehaviour
 
     public GameObject explosao;
 
+    private bool explodiu;
+
     public int quantTempo;
 
     [NonSerialized]
@@ -29,6 +31,7 @@ public class Regressivo : MonoBehaviour
         {
             contRegressivo = 0f;
             tempoInicial = Time.time;
+            this.explodiu = false;
         }
 
         GUILayout.EndHorizontal();
@@ -49,7 +52,10 @@ public class Regressivo : MonoBehaviour
         // Negative values are never shown, so the text stays at 0 after expiry.
         if (exibir >= 0)
             GameObject.Find("regressivo").guiText.text = ("time: " + exibir);
-        if (exibir == 0)
+        if ((exibir == 0) && !this.explodiu)
+        {
             UnityEngine.Object.Instantiate(explosao, this.transform.position, this.transform.rotation);
+            this.explodiu = true;
+        }
     }
 }

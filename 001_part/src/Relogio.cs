@@ -9,6 +9,8 @@ public class Relogio : MonoBehaviour
 
     public float timeRemaining;
 
+    private bool timeUp;
+
     public Relogio()
     {
     }
@@ -21,8 +23,12 @@ public class Relogio : MonoBehaviour
         if (this.timeRemaining < 0f)
         {
             this.timeRemaining = 0f;
-            this.TimeIsUp();
-            Debug.Log(("time remaning = " + this.timeRemaining));
+            if (!this.timeUp)
+            {
+                this.timeUp = true;
+                this.TimeIsUp();
+                Debug.Log(("time remaning = " + this.timeRemaining));
+            }
         }
         this.ShowTime();
     }
