@@ -36,7 +36,7 @@ public class HeadBobber : MonoBehaviour
 
     public void Awake()
     {
-        this.movePlayer = ((MovePlayer)this.GetComponent("MovePlayer"));
+        this.movePlayer = (MovePlayer)this.GetComponent("MovePlayer");
     }
 
     public void Update()
@@ -74,17 +74,15 @@ public class HeadBobber : MonoBehaviour
             this.totalAxes = Mathf.Clamp(this.totalAxes, 0f, 1f);
             this.translateChange *= this.totalAxes;
             // E.g. midpoint 2, waveslice 1, amount 0.2, full input gives y 2.2.
-            float num = this.midpoint + this.translateChange;
             Vector3 localPosition = base.transform.localPosition;
-            localPosition.y = num;
+            localPosition.y = this.midpoint + this.translateChange;
             base.transform.localPosition = localPosition;
         }
         else
         {
-            float y2 = this.midpoint;
-            Vector3 localPosition3 = base.transform.localPosition;
-            localPosition3.y = y2;
-            base.transform.localPosition = localPosition3;
+            Vector3 localPosition = base.transform.localPosition;
+            localPosition.y = this.midpoint;
+            base.transform.localPosition = localPosition;
         }
     }
 }
