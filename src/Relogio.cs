@@ -27,7 +27,7 @@ public class Relogio : MonoBehaviour
             {
                 this.timeUp = true;
                 this.TimeIsUp();
-                Debug.Log(("time remaning = " + this.timeRemaining));
+                Debug.Log("time remaning = " + this.timeRemaining);
             }
         }
         this.ShowTime();
@@ -35,12 +35,10 @@ public class Relogio : MonoBehaviour
 
     public void ShowTime()
     {
-        string text;
         // E.g. 125.4 s gives "2:05"; D2 pads the seconds to two digits.
-        int num = (int)(this.timeRemaining / 60f);
-        int num2 = (int)(this.timeRemaining % 60f);
-        text = num + ":" + num2.ToString("D2");
-        base.guiText.text = text;
+        int minutes = (int)(this.timeRemaining / 60f);
+        int seconds = (int)(this.timeRemaining % 60f);
+        base.guiText.text = minutes + ":" + seconds.ToString("D2");
     }
 
     public void Start()
