@@ -27,7 +27,7 @@ public class Regressivo : MonoBehaviour
     {
         GUILayout.BeginHorizontal();
         // Reset restarts the count from now; the fields are static, so every instance shares it.
-        if (GUILayout.Button("Zerar", new GUILayoutOption[] { GUILayout.Width(80f) }))
+        if (GUILayout.Button("Zerar", GUILayout.Width(80f)))
         {
             contRegressivo = 0f;
             tempoInicial = Time.time;
@@ -47,11 +47,11 @@ public class Regressivo : MonoBehaviour
     {
         // Truncating to whole seconds makes the display step once per second, e.g. 3.7 s elapsed
         // with quantTempo 10 shows 7.
-        contRegressivo = (float)((int)(Time.time - tempoInicial));
+        contRegressivo = (int)(Time.time - tempoInicial);
         exibir = (int)(quantTempo - contRegressivo);
         // Negative values are never shown, so the text stays at 0 after expiry.
         if (exibir >= 0)
-            GameObject.Find("regressivo").guiText.text = ("time: " + exibir);
+            GameObject.Find("regressivo").guiText.text = "time: " + exibir;
         if ((exibir == 0) && !this.explodiu)
         {
             UnityEngine.Object.Instantiate(explosao, this.transform.position, this.transform.rotation);
