@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using N = System.Numerics;
+using Numerics = System.Numerics;
 
 #pragma warning disable CS0660, CS0661 // == is approximate, as the engine's; Equals stays exact
 
@@ -100,16 +100,16 @@ public struct Vector3(float x, float y, float z)
 
 public struct Quaternion
 {
-    N.Quaternion q;
-    public static Quaternion identity => new Quaternion { q = N.Quaternion.Identity };
+    Numerics.Quaternion q;
+    public static Quaternion identity => new Quaternion { q = Numerics.Quaternion.Identity };
 
     // Degrees, turned about z, then x, then y, as the engine does.
     public static Quaternion Euler(float x, float y, float z) =>
-        new Quaternion { q = N.Quaternion.CreateFromYawPitchRoll(y * MathF.PI / 180, x * MathF.PI / 180, z * MathF.PI / 180) };
+        new Quaternion { q = Numerics.Quaternion.CreateFromYawPitchRoll(y * MathF.PI / 180, x * MathF.PI / 180, z * MathF.PI / 180) };
 
     public static Vector3 operator *(Quaternion rotation, Vector3 v)
     {
-        N.Vector3 turned = N.Vector3.Transform(new N.Vector3(v.x, v.y, v.z), rotation.q);
+        Numerics.Vector3 turned = Numerics.Vector3.Transform(new Numerics.Vector3(v.x, v.y, v.z), rotation.q);
         return new Vector3(turned.X, turned.Y, turned.Z);
     }
 }
