@@ -15,6 +15,6 @@ public class KeepScreenAwake : MonoBehaviour
     public void Update()
     {
         // -1 means never sleep; it is set again every frame.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 }

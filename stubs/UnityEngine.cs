@@ -145,6 +145,11 @@ public static class Screen
     public static int sleepTimeout = -2;
 }
 
+public static class SleepTimeout
+{
+    public const int NeverSleep = -1;
+}
+
 public enum RuntimePlatform { LinuxPlayer, Android }
 
 public static class Application
